@@ -127,6 +127,7 @@ namespace Graph
             // 
             // Form1
             // 
+            this.ClientSize = new System.Drawing.Size(240, 268);
             this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
             this.Menu = this.mainMenu1;
             this.MinimizeBox = false;
