@@ -411,7 +411,7 @@ namespace Graph
                     Form6 frmA = new Form6();
                     graC.frm6 = frmA;
                 }
-                graC.frm6.Show();
+                graC.showPage(graC.frm6);
             }
             else
             {
@@ -449,7 +449,7 @@ namespace Graph
                 Form3 frmC = new Form3();
                 graC.frm3 = frmC;
             }
-            graC.frm3.Show();
+            graC.showPage(graC.frm3);
         }
 
         private void menuItem8_Click(object sender, System.EventArgs e)
@@ -459,7 +459,7 @@ namespace Graph
                 Form5 frmE = new Form5();
                 graC.frm5 = frmE;
             }
-            graC.frm5.Show();
+            graC.showPage(graC.frm5);
         }
 
         private void menuItem9_Click(object sender, System.EventArgs e)
@@ -469,7 +469,7 @@ namespace Graph
                 Form4 frmD = new Form4();
                 graC.frm4 = frmD;
             }
-            graC.frm4.Show();
+            graC.showPage(graC.frm4);
 
         }
 
@@ -480,7 +480,7 @@ namespace Graph
                 Form2 frmB = new Form2();
                 graC.frm2 = frmB;
             }
-            graC.frm2.Show();
+            graC.showPage(graC.frm2);
         }
 
         private void menuItem11_Click(object sender, System.EventArgs e)
@@ -508,7 +508,7 @@ namespace Graph
                     Form6 frmA = new Form6();
                     graC.frm6 = frmA;
                 }
-                graC.frm6.Show();
+                graC.showPage(graC.frm6);
             }
         }
 

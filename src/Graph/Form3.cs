@@ -119,6 +119,7 @@ namespace Graph
             this.Menu = this.mainMenu1;
             this.Text = "Help v4.0";
             this.Load += new System.EventHandler(this.Form3_Load);
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(graC.hidePage);
 
         }
         #endregion
@@ -141,7 +142,7 @@ namespace Graph
                 Form5 f5 = new Form5();
                 graC.frm5=f5;
             }
-            graC.frm5.Show();    
+            graC.showPage(graC.frm5);    
         }
         //---------------------------------------------------------------------------
         //change to the settings page */
@@ -154,7 +155,7 @@ namespace Graph
                 Form4 f4 = new Form4();
                 graC.frm4=f4;
             }
-            graC.frm4.Show(); 
+            graC.showPage(graC.frm4); 
         }
 
         //---------------------------------------------------------------------------
@@ -167,7 +168,7 @@ namespace Graph
                 Form2 f2 = new Form2();
                 graC.frm2=f2;
             }
-            graC.frm2.Show();
+            graC.showPage(graC.frm2);
         }
         //---------------------------------------------------------------------------
         //change to the graph page */
@@ -186,7 +187,7 @@ namespace Graph
                 Form6 f6 = new Form6();
                 graC.frm6=f6;
             }
-            graC.frm6.Show();
+            graC.showPage(graC.frm6);
         }
 
         /// <summary>

@@ -95,6 +95,7 @@ namespace Graph
             this.Menu = this.mainMenu1;
             this.Text = "Dalrovik Graph v4.0";
             this.Load += new System.EventHandler(this.Form6_Load);
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(graC.hidePage);
 
 		}		
 		
@@ -142,7 +143,7 @@ namespace Graph
 				if (graC.TrialOver == true){ Application.Exit(); }
 
 				if (graC.frm3 == null){ Form3 frm3 = new Form3(); graC.frm3 = frm3; }
-				graC.frm3.Show();
+				graC.showPage(graC.frm3);
 
 				return;
 
@@ -194,7 +195,7 @@ namespace Graph
 				if (graC.TrialOver == true){ Application.Exit(); return; }
 
 				if (graC.frm3 == null){ Form3 frm3 = new Form3(); graC.frm3 = frm3; }
-				graC.frm3.Show();
+				graC.showPage(graC.frm3);
 			}
 		}
 

@@ -82,6 +82,31 @@ namespace Graph
 
 
 		////////////////////////////// other graC 
+		/// <summary>
+		/// Shows a page in front of the others, as Show does on the device. On the desktop Show
+		/// leaves a page that is already open behind the one in use.
+		/// </summary>
+		public static void showPage(Form page){
+			page.Show();
+			page.BringToFront();
+		}
+
+
+		////////////////////////////// other graC 
+		/// <summary>
+		/// FormClosing handler of the pages: one that the user closes is only hidden, as on the
+		/// device, so that the menu items that show it again keep working. Application.Exit still
+		/// closes it, and closeAll ends the program by closing frm1.
+		/// </summary>
+		public static void hidePage(object sender, FormClosingEventArgs e){
+			if (e.CloseReason == CloseReason.UserClosing){
+				e.Cancel = true;
+				((Form)sender).Hide();
+			}
+		}
+
+
+		////////////////////////////// other graC 
 		public static void gotoGraph(){
 
 			// Packing must come before setDrawGraph so the calculations never see the removed
@@ -89,7 +114,7 @@ namespace Graph
 			dataC.packSort(); // gets ready to "pack" data, eliminates -1E+38 (generally from leaks of more than 1 row)
 			dataC.setDrawGraph(); // does calcs
 			
-			frm1.Show(); 
+			showPage(frm1);
 			frm1.Focus();
  
 			// PowLogNeg is checked after the form is shown. The log axis falls back to type 3 and
