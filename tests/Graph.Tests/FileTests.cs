@@ -1,0 +1,84 @@
+using System.IO;
+using Graph;
+using Xunit;
+
+namespace GraphTests
+{
+	/// <summary>
+	/// File|Save VIN and Save GRA write what File|Open (and a path given at start) reads back.
+	/// </summary>
+	public class FileTests
+	{
+		static void Fill()
+		{
+			string[,] rows = { { "1", "2", "5", "4", "3" }, { "2.5", "", "3", "5", "1E+20" }, { "4", "8", "6", "7", "7" } };
+			for (int i = 0; i < 3; i++)
+				for (int j = 0; j < 5; j++)
+					dataC.dTable.Rows[i][j + 1] = rows[i, j];
+			for (int i = 0; i < 3; i++)
+				dataC.dTable.Rows[i]["X2"] = rows[i, 0];
+			graC.Title = "Saved";
+			graC.Xaxis = "Time";
+			graC.Yaxis = "Size";
+			graC.XmaxS = "5";
+			graC.XminS = "-1";
+			graC.YmaxS = "10";
+			graC.YminS = "0.5";
+			graC.Xgrid = 6;
+			graC.Ygrid = 5;
+			graC.graphType = new int[] { 2, 6, 7, 8 };
+		}
+
+		static string Table()
+		{
+			string text = "";
+			for (int i = 0; i < 3; i++)
+				for (int j = 1; j <= 6; j++)
+					text += dataC.dTable.Rows[i][j] + "|";
+			return text;
+		}
+
+		static string Settings()
+		{
+			return graC.Title + "|" + graC.Xaxis + "|" + graC.Yaxis + "|" + graC.XmaxS + "|" + graC.XminS + "|" + graC.YmaxS + "|" + graC.YminS + "|"
+				+ graC.Xgrid + "|" + graC.Ygrid + "|" + string.Join(",", graC.graphType);
+		}
+
+		/// <summary>
+		/// Saves with save, then opens the file as File|Open does.
+		/// </summary>
+		static void SaveAndOpen(string name, System.Action<string> save)
+		{
+			Tool.FreshInstall();
+			Tool.Start(delegate
+			{
+				// Packed and drawn first, as the chart has them: GRA keeps the grids as lines per
+				// tick, and drawing sets the ticks.
+				Fill();
+				dataC.packSort();
+				dataC.setDrawGraph();
+				string table = Table(), settings = Settings();
+				save(name);
+				graC.resetgraC();
+				dataC.dTable.Clear();
+				dataC.loadData(Path.GetFullPath(name));
+				dataC.packSort();
+				dataC.setDrawGraph();
+				Assert.Equal(table, Table());
+				Assert.Equal(settings, Settings());
+			});
+		}
+
+		[Fact]
+		public void SavedVinOpensWithSameDataAndSettings()
+		{
+			SaveAndOpen("saved.vin", dataC.saveData);
+		}
+
+		[Fact]
+		public void SavedGraOpensWithSameDataAndSettings()
+		{
+			SaveAndOpen("saved.gra", dataC.saveGRA);
+		}
+	}
+}
