@@ -20,16 +20,16 @@ namespace GraphTests
 				Assert.InRange(5, double.Parse(graC.XminS), double.Parse(graC.XmaxS));
 				Assert.InRange(10, double.Parse(graC.YminS), double.Parse(graC.YmaxS));
 				Assert.InRange(47, double.Parse(graC.YminS), double.Parse(graC.YmaxS));
-				// The grid counts for which setDrawGraph draws scale labels.
+				// The grid counts for which setDrawGraph draws scale labels on grid lines.
 				Assert.Contains(graC.Xgrid, new int[] { 2, 3, 4, 6, 8, 9, 10 });
-				Assert.InRange(graC.Ygrid, 2, 10);
+				Assert.Contains(graC.Ygrid, new int[] { 2, 5, 6, 7, 8, 9, 10 });
 				Assert.True(Tool.Y1Near(2, 20));
 				Assert.True(Tool.Y1Near(5, 47));
 			}, path);
 		}
 
 		[Fact]
-		public void AutoKeepsSettingsWithoutPointsAndWidensEqualValues()
+		public void AutoKeepsSettingsWithoutPointsWidensEqualValuesAndLabelsGridLines()
 		{
 			Tool.FreshInstall();
 			Tool.Start(delegate
@@ -43,6 +43,14 @@ namespace GraphTests
 				Tool.Tap(graC.frm1, "Auto");
 				Assert.True(double.Parse(graC.XminS) < 7 && double.Parse(graC.XmaxS) > 7);
 				Assert.True(double.Parse(graC.YminS) < 3 && double.Parse(graC.YmaxS) > 3);
+
+				// Y from 5 to 25 in steps of 5 is 4 steps, whose labels setDrawGraph puts off the
+				// grid lines: Auto takes another count.
+				dataC.dTable.Rows[0]["Y1"] = "5";
+				dataC.dTable.Rows[1]["X"] = "8";
+				dataC.dTable.Rows[1]["Y1"] = "25";
+				Tool.Tap(graC.frm1, "Auto");
+				Assert.Contains(graC.Ygrid, new int[] { 2, 5, 6, 7, 8, 9, 10 });
 			});
 		}
 
