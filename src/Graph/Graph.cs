@@ -82,7 +82,6 @@ namespace Graph
 				if (Index > coordinates.Count)
 					throw new IndexOutOfRangeException();
 				coordinates[Index] = value;
-				graph_colours.Add(Color.MidnightBlue);
 			}
 			get
 			{

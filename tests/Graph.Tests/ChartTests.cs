@@ -128,6 +128,19 @@ namespace GraphTests
 		}
 
 		[Fact]
+		public void SeriesSetThroughIndexerKeepsTheColoursOfTheSeries()
+		{
+			Chart chart = NewChart(ReferencePoint.BottomLeft);
+			chart.AddCoordinates(new PointF[] { new PointF(1, 3), new PointF(2, 3) }, Color.Green);
+			chart[0] = new PointF[] { new PointF(3, 1), new PointF(4, 1) };
+			chart.AddCoordinates(new PointF[] { new PointF(1, 1), new PointF(2, 1.5f) }, Color.Magenta);
+
+			Bitmap bmp = Draw(chart);
+			Assert.NotEqual(0, Count(bmp, IsRed));
+			Assert.NotEqual(0, Count(bmp, delegate(Color c) { return c.R > 200 && c.G < 80 && c.B > 200; }));
+		}
+
+		[Fact]
 		public void PrintPageDrawsChartOnPageGraphics()
 		{
 			Chart chart = NewChart(ReferencePoint.BottomLeft);
