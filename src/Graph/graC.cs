@@ -127,7 +127,9 @@ namespace Graph
 				if ((graphType[1] == 7) || (graphType[1] == 8)){ graphType[1] = 3; }
 				dataC.setDrawGraph(); 
 			}
-
+			// Form1 is already open, so only what a page covered would be painted again: the
+			// whole chart is repainted.
+			frm1.Invalidate();
 		}
 
 

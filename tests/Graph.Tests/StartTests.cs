@@ -1,3 +1,5 @@
+using System;
+using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 using Graph;
@@ -47,6 +49,25 @@ namespace GraphTests
 		}
 
 		[Fact]
+		public void WrongActivationCodeInTrialStoresNothingAndBringsBackHelp()
+		{
+			Tool.FreshInstall();
+			Tool.Start(delegate
+			{
+				Tool.Tap(graC.frm1, "Window", "Help");
+				Tool.Tap(graC.frm3, "Register");
+				graC.frm3.Close();
+				Tool.Field<TextBox>(graC.frm6, "textBox1").Text = "12345";
+				Tool.Find<Button>(graC.frm6, "0K").PerformClick();
+
+				Assert.True(graC.frm3.Visible);
+				Assert.False(graC.TrialOver);
+				Assert.Equal(0, graC.drange4);
+				Assert.Null(Registry.CurrentUser.OpenSubKey(Tool.TrialKey).GetValue("Range4"));
+			});
+		}
+
+		[Fact]
 		public void PageClosedByUserIsHiddenAndItsMenuItemShowsItAgain()
 		{
 			Tool.FreshInstall();
@@ -59,6 +80,26 @@ namespace GraphTests
 				Tool.Tap(graC.frm1, "Window", "Help");
 				Assert.True(help.Visible);
 				Assert.False(help.IsDisposed);
+			});
+		}
+
+		[Fact]
+		public void WindowGraphOnAPageRepaintsTheWholeChart()
+		{
+			Tool.FreshInstall();
+			Tool.Start(delegate
+			{
+				Tool.Tap(graC.frm1, "Window", "Data");
+				Tool.Pump(delegate { return false; });
+				Rectangle painted = Rectangle.Empty;
+				graC.frm1.Paint += delegate(object sender, PaintEventArgs e)
+				{
+					if (painted.IsEmpty)
+						painted = e.ClipRectangle;
+				};
+				Tool.Tap(graC.frm2, "Window", "Graph");
+				Tool.Pump(delegate { return !painted.IsEmpty; });
+				Assert.True(painted.Contains(graC.frm1.ClientRectangle));
 			});
 		}
 

@@ -25,6 +25,11 @@ namespace GraphTests
 		/// </summary>
 		public static string Boxes = "";
 
+		/// <summary>
+		/// The button that answers the message boxes, such as "No"; they are closed when it is null.
+		/// </summary>
+		public static string Answer;
+
 		static Tool()
 		{
 			string home = Environment.GetEnvironmentVariable("HOME");
@@ -92,6 +97,7 @@ namespace GraphTests
 		public static string Answering(Action action)
 		{
 			Boxes = "";
+			Answer = null;
 			Timer answer = new Timer();
 			answer.Interval = 50;
 			answer.Tick += delegate
@@ -100,7 +106,11 @@ namespace GraphTests
 					if (box.Modal)
 					{
 						Boxes += box.Text + ";";
-						box.Close();
+						Button button = Answer == null ? null : Find<Button>(box, Answer);
+						if (button != null)
+							button.PerformClick();
+						else
+							box.Close();
 						return;
 					}
 			};
@@ -108,6 +118,19 @@ namespace GraphTests
 			try { action(); }
 			finally { answer.Dispose(); }
 			return Boxes;
+		}
+
+		/// <summary>
+		/// Handles the window events that come in until done is true, for a second at most.
+		/// </summary>
+		public static void Pump(Func<bool> done)
+		{
+			DateTime end = DateTime.Now.AddSeconds(1);
+			while (!done() && DateTime.Now < end)
+			{
+				Application.DoEvents();
+				System.Threading.Thread.Sleep(20);
+			}
 		}
 
 		/// <summary>
