@@ -70,6 +70,25 @@ namespace GraphTests
 		}
 
 		[Fact]
+		public void FileNewWithoutSavingEmptiesTableAndChart()
+		{
+			Tool.FreshInstall();
+			string path = Tool.Vin("points.vin", "Given points", "20", "200", "50", "500");
+			Tool.Start(delegate
+			{
+				Tool.Answer = "No";
+				Tool.Tap(graC.frm1, "File", "New");
+
+				Assert.Equal("Save points.vin?;", Tool.Boxes);
+				Assert.Equal("NoName.vin", graC.FileName);
+				foreach (System.Data.DataRow row in dataC.dTable.Rows)
+					Assert.Equal("", row["X"]);
+				Assert.False(Tool.Y1Near(20, 200));
+				Assert.False(Tool.Y1Near(50, 500));
+			}, path);
+		}
+
+		[Fact]
 		public void SavedVinOpensWithSameDataAndSettings()
 		{
 			SaveAndOpen("saved.vin", dataC.saveData);
