@@ -424,9 +424,9 @@ namespace Graph
 				{
 //---------------------------style---------------------------
 					if ( this.CurrentColourScheme!=ColourScheme.BlackAndWhite )
-						graph_pen = new Pen(new SolidBrush((Color) graph_colours[i]),1);
+						graph_pen = new Pen((Color) graph_colours[i],1);
 					else
-						graph_pen = new Pen(new SolidBrush(Color.Black),1);
+						graph_pen = new Pen(Color.Black,1);
 //-----------------------------------------------------------
 
 					grfx.DrawLines(
@@ -564,32 +564,40 @@ namespace Graph
 
 						int y1 = temp.Location.Y;
 				
-						// Pixels become millimetres at 25.4 mm per inch. At 96 dpi, x=96 gives 25.
-						x1 = (int)(x1 / this.Parent.CreateGraphics().DpiX * 25.4);
-						y1 = (int)(y1 / this.Parent.CreateGraphics().DpiY * 25.4);
+						// Pixels become the page unit: millimetres at 25.4 mm per inch (at 96 dpi, x=96
+						// gives 25.4), or inches; in pixels they stay as they are.
+						Graphics screen = this.Parent.CreateGraphics();
+						float per_x = grfx_unit == Unit.Pixel ? 1 : screen.DpiX / (grfx_unit == Unit.Milimeter ? 25.4f : 1);
+						float per_y = grfx_unit == Unit.Pixel ? 1 : screen.DpiY / (grfx_unit == Unit.Milimeter ? 25.4f : 1);
+						screen.Dispose();
 
-						SizeF sizef = temp.CreateGraphics().MeasureString(temp.Text,temp.Font);
+						Graphics label_grfx = temp.CreateGraphics();
+						SizeF sizef = label_grfx.MeasureString(temp.Text,temp.Font);
+						label_grfx.Dispose();
 
-						int w = (int)(sizef.Width / this.Parent.CreateGraphics().DpiX * 25.4);
-						int h = (int)(sizef.Height / this.Parent.CreateGraphics().DpiY * 25.4);
-						
-						RectangleF rect = new System.Drawing.RectangleF(x1,y1,w,h);
+						RectangleF rect = new System.Drawing.RectangleF(x1 / per_x, y1 / per_y, sizef.Width / per_x, sizef.Height / per_y);
 
 						//---------------------------style---------------------------
 						if (current_dev == OutputDevice.Printer)
 							grfx.FillRectangle(Brushes.White,rect);
 						else
-							grfx.FillRectangle(new SolidBrush(this.BackColor),rect);
+						{
+							SolidBrush back = new SolidBrush(this.BackColor);
+							grfx.FillRectangle(back,rect);
+							back.Dispose();
+						}
 						//-----------------------------------------------------------
 
 						grfx.DrawRectangle(grid_pen,rect.X,rect.Y,rect.Width,rect.Height);
 
+						SolidBrush fore = new SolidBrush(temp.ForeColor);
 						grfx.DrawString(
 							temp.Text,
 							temp.Font,
-							new SolidBrush(temp.ForeColor),
-							x1,y1
+							fore,
+							rect.X,rect.Y
 							);
+						fore.Dispose();
 					}
 				}
 			}
@@ -723,6 +731,7 @@ namespace Graph
 			Graphics grfx = Graphics.FromImage(bmp_pic);
 
 			grfx.Clear(this.BackColor);
+			grfx.Dispose();
 
 			try
 			{
@@ -870,7 +879,9 @@ namespace Graph
 			if (e.KeyChar == '\r')
 			{
 				TextBox temp = (TextBox) sender;
-				int length = (int) temp.CreateGraphics().MeasureString(temp.Text,temp.Font).Width;
+				Graphics grfx = temp.CreateGraphics();
+				int length = (int) grfx.MeasureString(temp.Text,temp.Font).Width;
+				grfx.Dispose();
 				
 				temp.Size = new Size(length + 10,temp.Height);
 			}

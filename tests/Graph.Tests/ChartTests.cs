@@ -12,12 +12,13 @@ namespace GraphTests
 	public class ChartTests
 	{
 		/// <summary>
-		/// A chart in millimetres, as frm_main sets one up, with one ruler unit every 10 mm.
+		/// A chart in millimetres, as frm_main sets one up, or in another unit, with one ruler unit
+		/// every 10 of them.
 		/// </summary>
-		static Chart NewChart(ReferencePoint refPoint)
+		static Chart NewChart(ReferencePoint refPoint, Unit unit = Unit.Milimeter)
 		{
 			Chart chart = new Chart();
-			chart.GraphicsUnit = Unit.Milimeter;
+			chart.GraphicsUnit = unit;
 			chart.RefPoint = refPoint;
 			chart.Size = new Size(400, 300);
 			chart.GraphMargin = new Point(20, 15);
@@ -102,11 +103,13 @@ namespace GraphTests
 			Assert.InRange(double.Parse(parts[1]), 1.95, 2.05);
 		}
 
-		[Fact]
-		public void CreateBitmapDrawsGridSeriesAndAddedLabel()
+		[Theory]
+		[InlineData(Unit.Milimeter)]
+		[InlineData(Unit.Pixel)]
+		public void CreateBitmapDrawsGridSeriesAndAddedLabel(Unit unit)
 		{
 			Form form = new Form();
-			Chart chart = NewChart(ReferencePoint.BottomLeft);
+			Chart chart = NewChart(ReferencePoint.BottomLeft, unit);
 			form.Controls.Add(chart);
 			chart.HasLabels = true;
 			Rectangle plot = new Rectangle(80, 60, 240, 180);
