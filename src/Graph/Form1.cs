@@ -597,6 +597,7 @@ namespace Graph
             // file.
             reg.SetValue(graC.FileName, "FileName");
             reg.SetValue(graC.PathName, "PathName");
+            reg.Dispose();
 
         }
 

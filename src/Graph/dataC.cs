@@ -1529,6 +1529,8 @@ namespace Graph
             b.Dispose();
             p2.Dispose();
             p.Dispose();
+            FontT.Dispose();
+            FontR.Dispose();
             g.Dispose();
         }
 
