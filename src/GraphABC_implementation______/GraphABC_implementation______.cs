@@ -67,8 +67,10 @@ public  class GraphABC_implementation______
         System.Threading.Monitor.Enter(f);
         System.Drawing.Drawing2D.SmoothingMode sm = gr.SmoothingMode;
         System.Drawing.Drawing2D.Matrix m = gr.Transform;
+        gr.Dispose();
         gr = System.Drawing.Graphics.FromHwnd(f.Handle);
         gr.Transform = m;
+        m.Dispose();
         gr.SmoothingMode = sm;
         System.Threading.Monitor.Exit(f);
     }
