@@ -89,6 +89,24 @@ namespace GraphTests
 		}
 
 		[Fact]
+		public void GraWhoseGraphsListOtherXOpensWithOneRowPerX()
+		{
+			Tool.FreshInstall();
+			// Graph 1 has X 1 and 2 and a filler pair, graph 2 has X 2 and 3. Each graph's settings
+			// lines are as Save GRA writes them, and the bounds follow.
+			string settings = "0\r\n0\r\n1\r\n\r\n1\r\n0\r\n0\r\n0\r\n0\r\n0\r\n0\r\n0\r\n0\r\n4\r\n6\r\n";
+			File.WriteAllText("later.gra", "2\r\n3\r\n1\r\n1 10\r\n2 20\r\n1E+4932 1E+4932\r\n" + settings
+				+ "2\r\n2\r\n2 25\r\n3 30\r\n" + settings + "4\r\n0\r\n40\r\n0\r\n");
+			Tool.Start(delegate
+			{
+				string rows = "";
+				for (int i = 0; i < 4; i++)
+					rows += dataC.dTable.Rows[i]["X"] + " " + dataC.dTable.Rows[i]["Y1"] + " " + dataC.dTable.Rows[i]["Y2"] + "|";
+				Assert.Equal("1 10 |2 20 25|3  30|  |", rows);
+			}, Path.GetFullPath("later.gra"));
+		}
+
+		[Fact]
 		public void SavedVinOpensWithSameDataAndSettings()
 		{
 			SaveAndOpen("saved.vin", dataC.saveData);
