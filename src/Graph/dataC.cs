@@ -122,7 +122,7 @@ namespace Graph
             dataC.dTable.AcceptChanges();
             for (int i = 0; i < dataC.dTable.Rows.Count; i++)
             {
-                DataRow dr = (DataRow)dataC.dTable.Rows[i];
+                DataRow dr = dataC.dTable.Rows[i];
                 dr[0] = i + 1;
                 dr[7] = i + 1;
             }
@@ -182,7 +182,7 @@ namespace Graph
             for (int k = 0; k <= dTable.Rows.Count - 2; k++)
             {
 
-                DataRow dr = (DataRow)dTable.Rows[k];
+                DataRow dr = dTable.Rows[k];
                 try
                 {
                     column = dr[1];
@@ -397,8 +397,8 @@ namespace Graph
                     valList = true;
                     for (int i = 0; i < graC.countX - 1; i++)
                     {
-                        dr1 = (DataRow)dTable.Rows[i];
-                        dr2 = (DataRow)dTable.Rows[i + 1];
+                        dr1 = dTable.Rows[i];
+                        dr2 = dTable.Rows[i + 1];
                         if (dr2[1].ToString() == "")
                         {
                             break;
@@ -451,12 +451,12 @@ namespace Graph
                 xLen();
                 while (i < graC.countX)
                 {
-                    DataRow dr = (DataRow)dTable.Rows[i];
-                    sw.WriteLine(((object)dr[1]).ToString());
-                    sw.WriteLine(((object)dr[2]).ToString());
-                    sw.WriteLine(((object)dr[3]).ToString());
-                    sw.WriteLine(((object)dr[4]).ToString());
-                    sw.WriteLine(((object)dr[5]).ToString());
+                    DataRow dr = dTable.Rows[i];
+                    sw.WriteLine(dr[1].ToString());
+                    sw.WriteLine(dr[2].ToString());
+                    sw.WriteLine(dr[3].ToString());
+                    sw.WriteLine(dr[4].ToString());
+                    sw.WriteLine(dr[5].ToString());
                     i++;
                 }
                 sw.WriteLine("********");
@@ -538,7 +538,7 @@ namespace Graph
                     sw.WriteLine((k).ToString());
                     while (j < graC.countX)
                     {
-                        DataRow dr = (DataRow)dTable.Rows[j];
+                        DataRow dr = dTable.Rows[j];
                         // dr[i + 2] is series Y(i+1). Every block repeats all the X values,
                         // including rows where this series is blank.
                         if (dr[i + 2].ToString() == "")
@@ -549,7 +549,7 @@ namespace Graph
                         {
                             s = dr[i + 2].ToString();
                         }
-                        sw.WriteLine(((object)dr[1]).ToString() + " " + s);
+                        sw.WriteLine(dr[1].ToString() + " " + s);
                         j++;
                     }
                     j = 2;
@@ -952,7 +952,7 @@ namespace Graph
                                 // Blank X values are matched only against blank X values.
                                 for (int jj = 0; jj < xN; jj++)
                                 {
-                                    dr = (DataRow)dTable.Rows[jj];
+                                    dr = dTable.Rows[jj];
                                     if (s2 != "" && dr[1].ToString() != "")
                                     {
                                         if (Convert.ToDouble(dr[1].ToString()) != Convert.ToDouble(s2))
@@ -1479,7 +1479,7 @@ namespace Graph
                 int jTemp = graC.graphType[GNN];
                 for (i = 0; i < graC.countX; i++)
                 {
-                    DataRow dr = (DataRow)dTable.Rows[i];
+                    DataRow dr = dTable.Rows[i];
 
                     if (dr[1].ToString() != "" && dr[GNN + 2].ToString() != "")
                     {
@@ -1559,7 +1559,7 @@ namespace Graph
             int kk = 0;
             for (int i = 0; i < graC.countX; i++)
             {
-                DataRow dr = (DataRow)dTable.Rows[i];
+                DataRow dr = dTable.Rows[i];
                 if (dr[1].ToString() != "" && dr[b + 2].ToString() != "")
                 {
                     kk++;
@@ -1738,7 +1738,7 @@ namespace Graph
                 logLog = true;
                 for (int i = 0; i < graC.countX; i++)
                 {
-                    DataRow dr = (DataRow)dTable.Rows[i];
+                    DataRow dr = dTable.Rows[i];
                     if (dr[1].ToString() != "" && dr[b + 2].ToString() != "")
                     {
                         if (Convert.ToDouble(dr[1]) <= 0 | Convert.ToDouble(dr[b + 2]) <= 0)
@@ -1752,7 +1752,7 @@ namespace Graph
             {
                 for (int i = 0; i < graC.countX; i++)
                 {
-                    DataRow dr = (DataRow)dTable.Rows[i];
+                    DataRow dr = dTable.Rows[i];
                     if (dr[1].ToString() != "" && dr[b + 2].ToString() != "")
                     {
                         if (Convert.ToDouble(dr[1]) <= 0)
@@ -1775,7 +1775,7 @@ namespace Graph
             }
             for (int i = 0; i < graC.countX; i++)
             {
-                DataRow dr = (DataRow)dTable.Rows[i];
+                DataRow dr = dTable.Rows[i];
                 if (dr[1].ToString() != "" && dr[b + 2].ToString() != "")
                 {
                     kk++;
@@ -1829,7 +1829,7 @@ namespace Graph
             int kk = 0;
             for (int i = 0; i < graC.countX; i++)
             {
-                DataRow dr = (DataRow)dTable.Rows[i];
+                DataRow dr = dTable.Rows[i];
                 if (dr[1].ToString() != "" && dr[b + 2].ToString() != "")
                 {
                     kk++;
