@@ -446,8 +446,7 @@ namespace Graph
         {
             if (graC.frm3 == null)
             {
-                Form3 frmC = new Form3();
-                graC.frm3 = frmC;
+                graC.frm3 = new Form3();
             }
             graC.showPage(graC.frm3);
         }
@@ -456,8 +455,7 @@ namespace Graph
         {
             if (graC.frm5 == null)
             {
-                Form5 frmE = new Form5();
-                graC.frm5 = frmE;
+                graC.frm5 = new Form5();
             }
             graC.showPage(graC.frm5);
         }
@@ -466,8 +464,7 @@ namespace Graph
         {
             if (graC.frm4 == null)
             {
-                Form4 frmD = new Form4();
-                graC.frm4 = frmD;
+                graC.frm4 = new Form4();
             }
             graC.showPage(graC.frm4);
 
@@ -477,8 +474,7 @@ namespace Graph
         {
             if (graC.frm2 == null)
             {
-                Form2 frmB = new Form2();
-                graC.frm2 = frmB;
+                graC.frm2 = new Form2();
             }
             graC.showPage(graC.frm2);
         }
@@ -487,8 +483,7 @@ namespace Graph
         {
             if (graC.frm4 == null)
             {
-                Form4 frmD = new Form4();
-                graC.frm4 = frmD;
+                graC.frm4 = new Form4();
             }
             // setAuto needs a Form4 instance, so one is created here even if Settings was never
             // opened.

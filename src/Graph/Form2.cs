@@ -133,19 +133,19 @@ namespace Graph
         //change to the help page
         private void menuItem3_Click(object sender, System.EventArgs e)
         {
-            if (graC.frm3 == null){ Form3 f3 = new Form3(); graC.frm3 = f3; }
+            if (graC.frm3 == null){ graC.frm3 = new Form3(); }
             graC.showPage(graC.frm3);
         }
         //change to the interpolate page
         private void menuItem4_Click(object sender, System.EventArgs e)
         {
-            if (graC.frm5 == null){ Form5 f5 = new Form5(); graC.frm5 = f5; }
+            if (graC.frm5 == null){ graC.frm5 = new Form5(); }
             graC.showPage(graC.frm5);
         }
         //change to the settings page
         private void menuItem5_Click(object sender, System.EventArgs e)
         {
-            if (graC.frm4 == null){ Form4 f4 = new Form4(); graC.frm4 = f4; }
+            if (graC.frm4 == null){ graC.frm4 = new Form4(); }
             graC.showPage(graC.frm4);
         }
         //change to the graph page

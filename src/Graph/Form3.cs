@@ -139,8 +139,7 @@ namespace Graph
             // instance, so it keeps its state between visits and no duplicate forms pile up.
             if(graC.frm5==null)
             {
-                Form5 f5 = new Form5();
-                graC.frm5=f5;
+                graC.frm5=new Form5();
             }
             graC.showPage(graC.frm5);    
         }
@@ -152,8 +151,7 @@ namespace Graph
             // graC.frm4.
             if(graC.frm4==null)
             {
-                Form4 f4 = new Form4();
-                graC.frm4=f4;
+                graC.frm4=new Form4();
             }
             graC.showPage(graC.frm4); 
         }
@@ -165,8 +163,7 @@ namespace Graph
             // Same create-once-then-show pattern, shared through graC.frm2.
             if(graC.frm2==null)
             {
-                Form2 f2 = new Form2();
-                graC.frm2=f2;
+                graC.frm2=new Form2();
             }
             graC.showPage(graC.frm2);
         }
@@ -184,8 +181,7 @@ namespace Graph
             // Same create-once-then-show pattern, shared through graC.frm6.
             if(graC.frm6==null)
             {
-                Form6 f6 = new Form6();
-                graC.frm6=f6;
+                graC.frm6=new Form6();
             }
             graC.showPage(graC.frm6);
         }

@@ -359,19 +359,19 @@ namespace Graph
         //change to the help page
         private void menuItem3_Click(object sender, System.EventArgs e)
         {
-            if (graC.frm3 == null){ Form3 f3 = new Form3(); graC.frm3 = f3; }
+            if (graC.frm3 == null){ graC.frm3 = new Form3(); }
             graC.showPage(graC.frm3);
         }
         //change to the settings page
         private void menuItem4_Click(object sender, System.EventArgs e)
         {
-            if (graC.frm4 == null){ Form4 f4 = new Form4(); graC.frm4 = f4; }
+            if (graC.frm4 == null){ graC.frm4 = new Form4(); }
             graC.showPage(graC.frm4);
         }
         //change to the data page
         private void menuItem5_Click(object sender, System.EventArgs e)
         {
-            if (graC.frm2 == null){ Form2 f2 = new Form2(); graC.frm2 = f2; }
+            if (graC.frm2 == null){ graC.frm2 = new Form2(); }
             graC.showPage(graC.frm2);
         }
         //change to the graph page

@@ -628,11 +628,7 @@ namespace Graph
 #region CanDraw()
 		private bool CanDraw()
 		{
-			bool flag=true;
-			if (coordinates == null)
-				flag=false;
-			
-			return flag;
+			return coordinates != null;
 		}
 #endregion
 

@@ -487,8 +487,7 @@ namespace Graph
         /// </summary>
         public static string convTypeP_D(int p)
         {
-            int pTemp = p;
-            switch (pTemp)
+            switch (p)
             {
                 case 1:
                     return "5";
@@ -2000,8 +1999,7 @@ namespace Graph
         /// </summary>
         public static int convX(double vx1)
         {
-            int i = Convert.ToInt32(40 + (vx1 - Xmin) * (190) / (Xmax - Xmin));
-            return i;
+            return Convert.ToInt32(40 + (vx1 - Xmin) * (190) / (Xmax - Xmin));
         }
 
         /// <summary>
@@ -2009,8 +2007,7 @@ namespace Graph
         /// </summary>
         public static int convY(double vy1)
         {
-            int j = Convert.ToInt32(234 - (vy1 - Ymin) * (200) / (Ymax - Ymin));
-            return j;
+            return Convert.ToInt32(234 - (vy1 - Ymin) * (200) / (Ymax - Ymin));
         }
 
         /// <summary>
@@ -2070,7 +2067,7 @@ namespace Graph
         public static void runAuto()
         {
             packSort();
-            if (graC.frm4 == null) { Form4 frm4 = new Form4(); graC.frm4 = frm4; }
+            if (graC.frm4 == null) { graC.frm4 = new Form4(); }
             graC.frm4.setAuto();
             graC.frm4.setgraScale();
         }
