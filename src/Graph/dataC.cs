@@ -518,16 +518,16 @@ namespace Graph
             using (StreamWriter sw = new StreamWriter(fileName))
             {
                 // Marks an empty Y cell. loadDataGRA treats any value ending in "E+4932" as blank.
-                string notTheBadGuys = "1E+4932";
+                string emptyCell = "1E+4932";
                 string s = "";
                 int Ttype = 0;
-                int FFF = 0;
+                int FitCode = 0;
                 int FitEx = 1;
                 int k = 0;
                 sw.WriteLine("4");
                 for (int i = 0; i < 4; i++)
                 {
-                    setType (ref Ttype, ref FFF, ref FitEx, i);
+                    setType (ref Ttype, ref FitCode, ref FitEx, i);
                     int j = 0;
 				    xLen();
 				    // Each block's row count is countX + 5, because five filler pairs are written
@@ -542,7 +542,7 @@ namespace Graph
                         // including rows where this series is blank.
                         if (dr[i + 2].ToString() == "")
                         {
-                            s = notTheBadGuys;
+                            s = emptyCell;
                         }
                         else
                         {
@@ -554,7 +554,7 @@ namespace Graph
                     j = 2;
                     while (j <= 6)
                     {
-                        sw.WriteLine(notTheBadGuys + " " + notTheBadGuys);
+                        sw.WriteLine(emptyCell + " " + emptyCell);
                         j++;
                     }
                     sw.WriteLine("0");
@@ -565,7 +565,7 @@ namespace Graph
                     // uses only when the fit code is below 6. It reads the line after that as the
                     // fit code.
                     sw.WriteLine(FitEx.ToString());
-                    sw.WriteLine(FFF.ToString());
+                    sw.WriteLine(FitCode.ToString());
                     j = 2;
                     while (j <= 8)
                     {
@@ -623,17 +623,17 @@ namespace Graph
         /// 3. FitEx is 0 only for Ttype 3. The fit code is 1 for type 3, 2 for type 6, 8 for type 7
         /// and 6 for type 8, and 0 for other types. loadDataGRA reverses this mapping.
         /// </summary>
-        static void setType(ref int Ttype, ref int FFF, ref int FitEx, int b)
+        static void setType(ref int Ttype, ref int FitCode, ref int FitEx, int b)
         {
-            int jTemp = graC.graphType[b];
-            if (jTemp < 6) { Ttype = jTemp; }
+            int type = graC.graphType[b];
+            if (type < 6) { Ttype = type; }
             else { Ttype = 3; }
             if (Ttype == 3) { FitEx = 0; } else { FitEx = 1; }
-            if (jTemp == 3) { FFF = 1; return; }
-            if (jTemp == 6) { FFF = 2; return; }
-            if (jTemp == 7) { FFF = 8; return; }
-            if (jTemp == 8) { FFF = 6; return; }            
-            FFF = 0;
+            if (type == 3) { FitCode = 1; return; }
+            if (type == 6) { FitCode = 2; return; }
+            if (type == 7) { FitCode = 8; return; }
+            if (type == 8) { FitCode = 6; return; }            
+            FitCode = 0;
         }
 
         /// <summary>
@@ -886,7 +886,7 @@ namespace Graph
                     int[] F = new int[4];
                     int i = 1;
                     int j = 1;
-                    int FFF = 0;
+                    int FitCode = 0;
                     int k = 0;
                     bool rowFound = false;
                     int xN = 0;
@@ -1024,7 +1024,7 @@ namespace Graph
                         if (i == 1 || i == 2 || i == 3 || i == 4)
                         {
                             if ((s = sr.ReadLine()) == null) { break; }
-                            FFF = Convert.ToInt32(s);
+                            FitCode = Convert.ToInt32(s);
                         }
                         else
                         {
@@ -1043,15 +1043,15 @@ namespace Graph
                         // keeps j.
                         if (i == 1 || i == 2 || i == 3 || i == 4)
                         {
-                            if (FFF < 6)
+                            if (FitCode < 6)
                             {
                                 graC.graphType[i - 1] = j;
                             }
-                            if (FFF != 0)
+                            if (FitCode != 0)
                             {
-                                if (FFF == 2) { graC.graphType[i - 1] = 6; }
-                                else if (FFF == 8) { graC.graphType[i - 1] = 7; }
-                                else if (FFF == 6) { graC.graphType[i - 1] = 8; }
+                                if (FitCode == 2) { graC.graphType[i - 1] = 6; }
+                                else if (FitCode == 8) { graC.graphType[i - 1] = 7; }
+                                else if (FitCode == 6) { graC.graphType[i - 1] = 8; }
                                 else { graC.graphType[i - 1] = 3; }
                             }
                         }
@@ -1206,14 +1206,14 @@ namespace Graph
             int l;
             bool Yexp;
             bool Xexp;
-            bool tempBool;
+            bool yAxis;
             j = 0;
             k = 0;
             l = 0;
             i = 0;
             Yexp = false;
             Xexp = false;
-            tempBool = false;
+            yAxis = false;
             Xmax = Convert.ToDouble(graC.XmaxS);
             Xmin = Convert.ToDouble(graC.XminS);
             Ymax = Convert.ToDouble(graC.YmaxS);
@@ -1292,7 +1292,7 @@ namespace Graph
                 graC.Xtick = 2;
                 g.DrawLine(p, 135, 34, 135, 237);
                 d = Xmin + (Xmax - Xmin) / 2;
-                if (Xexp) { ss = scaleV(d, tempBool); }
+                if (Xexp) { ss = scaleV(d, yAxis); }
                 else if (d != 0) { ss = setFormat(d, i); }
                 else { ss = "0"; }
                 g.DrawString(ss, FontR, b, 138 - 7 * ss.Length / 2, 238);
@@ -1304,7 +1304,7 @@ namespace Graph
                     graC.Xtick = 3;
                     g.DrawLine(p, 40 + (tT * 190) / 3, 34, 40 + (tT * 190) / 3, 237);
                     d = Xmin + tT * (Xmax - Xmin) / 3;
-                    if (Xexp) { ss = scaleV(d, tempBool); }
+                    if (Xexp) { ss = scaleV(d, yAxis); }
                     else if (d != 0) { ss = setFormat(d, i); }
                     else { ss = "0"; }
                     g.DrawString(ss, FontR, b, 40 + (tT * 190) / 3 - 11 * ss.Length / 5, 238);
@@ -1317,7 +1317,7 @@ namespace Graph
                     graC.Xtick = 4;
                     g.DrawLine(p, 40 + (tT * 190) / 4, 34, 40 + (tT * 190) / 4, 237);
                     d = Xmin + tT * (Xmax - Xmin) / 4;
-                    if (Xexp) { ss = scaleV(d, tempBool); }
+                    if (Xexp) { ss = scaleV(d, yAxis); }
                     else if (d != 0) { ss = setFormat(d, i); }
                     else { ss = "0"; }
                     g.DrawString(ss, FontR, b, 40 + (tT * 190) / 4 - 12 * ss.Length / 5, 238);
@@ -1325,7 +1325,7 @@ namespace Graph
             }
 
             //Ygrid
-            tempBool = true;
+            yAxis = true;
             k = graC.YmaxS.Length;
             j = graC.YminS.Length;
             if (k < j)
@@ -1354,7 +1354,7 @@ namespace Graph
                 graC.Ytick = 2;
                 g.DrawLine(p, 37, 134, 230, 134);
                 d = Ymax - (Ymax - Ymin) / 2;
-                if (Yexp) { ss = scaleV(d, tempBool); }
+                if (Yexp) { ss = scaleV(d, yAxis); }
                 else if (d != 0) { ss = setFormat(d, i); }
                 else { ss = "0"; }
                 g.DrawString(ss, FontR, b, 29 - 4 * ss.Length, 128);
@@ -1366,7 +1366,7 @@ namespace Graph
                 {
                     g.DrawLine(p, 37, 34 + (tT * 200) / 3, 230, 34 + (tT * 200) / 3);
                     d = Ymax - (tT * (Ymax - Ymin)) / 3;
-                    if (Yexp) { ss = scaleV(d, tempBool); }
+                    if (Yexp) { ss = scaleV(d, yAxis); }
                     else if (d != 0) { ss = setFormat(d, i); }
                     else { ss = "0"; }
                     g.DrawString(ss, FontR, b, 29 - 4 * ss.Length, 28 + (tT * 200) / 3);
@@ -1380,7 +1380,7 @@ namespace Graph
                     // 40 is 200 / 5 written directly.
                     g.DrawLine(p, 37, 34 + (tT * 40), 230, 34 + (tT * 40));
                     d = Ymax - (tT * (Ymax - Ymin) / 5);
-                    if (Yexp) { ss = scaleV(d, tempBool); }
+                    if (Yexp) { ss = scaleV(d, yAxis); }
                     else if (d != 0) { ss = setFormat(d, i); }
                     else { ss = "0"; }
                     g.DrawString(ss, FontR, b, 29 - 4 * ss.Length, 28 + (tT * 200) / 5);
@@ -1393,7 +1393,7 @@ namespace Graph
                 {
                     g.DrawLine(p, 37, 34 + (tT * 200) / 6, 230, 34 + (tT * 200) / 6);
                     d = Ymax - (tT * (Ymax - Ymin)) / 6;
-                    if (Yexp) { ss = scaleV(d, tempBool); }
+                    if (Yexp) { ss = scaleV(d, yAxis); }
                     else if (d != 0) { ss = setFormat(d, i); }
                     else { ss = "0"; }
                     g.DrawString(ss, FontR, b, 29 - 4 * ss.Length, 28 + (tT * 200) / 6);
@@ -1406,7 +1406,7 @@ namespace Graph
                 {
                     g.DrawLine(p, 37, 34 + (tT * 200) / 7, 230, 34 + (tT * 200) / 7);
                     d = (Ymax - (tT * (Ymax - Ymin)) / 7);
-                    if (Yexp) { ss = scaleV(d, tempBool); }
+                    if (Yexp) { ss = scaleV(d, yAxis); }
                     else if (d != 0) { ss = setFormat(d, i); }
                     else { ss = "0"; }
                     g.DrawString(ss, FontR, b, 29 - 4 * ss.Length, 28 + (tT * 200) / 7);
@@ -1419,7 +1419,7 @@ namespace Graph
                 {
                     g.DrawLine(p, 37, 34 + (tT * 200) / 8, 230, 34 + (tT * 200) / 8);
                     d = Ymax - (tT * (Ymax - Ymin)) / 8;
-                    if (Yexp) { ss = scaleV(d, tempBool); }
+                    if (Yexp) { ss = scaleV(d, yAxis); }
                     else if (d != 0) { ss = setFormat(d, i); }
                     else { ss = "0"; }
                     g.DrawString(ss, FontR, b, 29 - 4 * ss.Length, 28 + (tT * 200) / 8);
@@ -1432,7 +1432,7 @@ namespace Graph
                 {
                     g.DrawLine(p, 37, 34 + (tT * 200) / 9, 230, 34 + (tT * 200) / 9);
                     d = Ymax - (tT * (Ymax - Ymin)) / 9;
-                    if (Yexp) { ss = scaleV(d, tempBool); }
+                    if (Yexp) { ss = scaleV(d, yAxis); }
                     else if (d != 0) { ss = setFormat(d, i); }
                     else { ss = "0"; }
                     g.DrawString(ss, FontR, b, 29 - 4 * ss.Length, 28 + (tT * 200) / 9);
@@ -1445,7 +1445,7 @@ namespace Graph
                 {
                     g.DrawLine(p, 37, 34 + (tT * 200) / 10, 230, 34 + (tT * 200) / 10);
                     d = Ymax - (tT * (Ymax - Ymin) / 10);
-                    if (Yexp) { ss = scaleV(d, tempBool); }
+                    if (Yexp) { ss = scaleV(d, yAxis); }
                     else if (d != 0) { ss = setFormat(d, i); }
                     else { ss = "0"; }
                     g.DrawString(ss, FontR, b, 29 - 4 * ss.Length, 28 + (tT * 200) / 10);
@@ -1468,29 +1468,29 @@ namespace Graph
             // Series loop. vx2/vy2 hold the previous plotted point, and 1e300 means "none yet". A
             // row with a blank value leaves vx1/vy1 at the previous point, so no line is drawn for
             // that row. The next valid point then connects back to the last valid one.
-            for (int GNN = 0; GNN < 4; GNN++)
+            for (int series = 0; series < 4; series++)
             {
                 double vx1, vy1, vx2, vy2;
                 vx1 = 1e300;
                 vy1 = 1e300;
                 vx2 = 1e300;
                 vy2 = 1e300;
-                int jTemp = graC.graphType[GNN];
+                int type = graC.graphType[series];
                 for (i = 0; i < graC.countX; i++)
                 {
                     DataRow dr = dTable.Rows[i];
 
-                    if (dr[1].ToString() != "" && dr[GNN + 2].ToString() != "")
+                    if (dr[1].ToString() != "" && dr[series + 2].ToString() != "")
                     {
                         vx1 = Convert.ToDouble(dr[1]);
-                        vy1 = Convert.ToDouble(dr[GNN + 2]);
-                        if (jTemp == 2 || jTemp == 5)
+                        vy1 = Convert.ToDouble(dr[series + 2]);
+                        if (type == 2 || type == 5)
                         {
-                            DBar(vx1, vy1, GNN, g);
+                            DBar(vx1, vy1, series, g);
                         }
                         else
                         {
-                            DCircle(vx1, vy1, GNN, g);
+                            DCircle(vx1, vy1, series, g);
                         }
                     }
                     // On the first valid point the previous point is set equal to it, so no line
@@ -1498,29 +1498,29 @@ namespace Graph
                     if (vx2 > 1e299 | vx1 > 1e299) { vx2 = vx1; vy2 = vy1; }
                     // Types 1 and 5 draw connecting lines. Type 5 also draws bars, and type 2
                     // draws bars only.
-                    if ((vx2 != vx1 | vy2 != vy1) && (jTemp == 1 | jTemp == 5))
+                    if ((vx2 != vx1 | vy2 != vy1) && (type == 1 | type == 5))
                     {
-                        DLine(vx1, vy1, vx2, vy2, GNN, g);
+                        DLine(vx1, vy1, vx2, vy2, series, g);
                     }
                     vx2 = vx1; vy2 = vy1;
                 }
-                if (jTemp == 3) { DFitLin(GNN, g); }
-                else if (jTemp == 6) { DFit2nd(GNN, g); }
-                else if (jTemp == 7)
+                if (type == 3) { DFitLin(series, g); }
+                else if (type == 6) { DFit2nd(series, g); }
+                else if (type == 7)
                 {
                     // If a log or power fit is impossible, the series falls back to linear fit
                     // type 3. rePaint asks for another redraw with the new type.
-                    if (!DFitLog(GNN, g))
+                    if (!DFitLog(series, g))
                     {
-                        graC.graphType[GNN] = 3;
+                        graC.graphType[series] = 3;
                         graC.rePaint = true;
                     }
                 }
-                else if (jTemp == 8)
+                else if (type == 8)
                 {
-                    if (!DFitPower(GNN, g))
+                    if (!DFitPower(series, g))
                     {
-                        graC.graphType[GNN] = 3;
+                        graC.graphType[series] = 3;
                         graC.rePaint = true;
                     }
                 }
@@ -2017,7 +2017,7 @@ namespace Graph
         /// with a negative exponent, k = 2 keeps only "-d": -0.0012 becomes "-1E-03". The value 0
         /// returns "0".
         /// </summary>
-        public static string scaleV(double dd, bool yyy)
+        public static string scaleV(double dd, bool yAxis)
         {
             int j;
             int k = 3;
@@ -2026,7 +2026,7 @@ namespace Graph
             s = dd.ToString("E");
             j = s.IndexOf("E");
             t = s.Substring(j + 1, 1);
-            if (dd < 0) { k = 4; if (yyy == true && t == "-") { k = 2; } }
+            if (dd < 0) { k = 4; if (yAxis == true && t == "-") { k = 2; } }
             if (dd == 0) { s = "0"; return s; }
             if (t == "+" && dd < 0)
             {
