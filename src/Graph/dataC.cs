@@ -561,9 +561,9 @@ namespace Graph
                     sw.WriteLine("0");
                     sw.WriteLine(Ttype.ToString());
                     sw.WriteLine();
-                    // loadDataGRA reads the first line after the blank line as j, a graph type it
-                    // uses only when the fit code is below 6. It reads the line after that as the
-                    // fit code.
+                    // loadDataGRA reads the Ttype line above as j, a graph type it uses only when
+                    // the fit code is below 6. It skips the blank line and FitEx, and reads the fit
+                    // code after them.
                     sw.WriteLine(FitEx.ToString());
                     sw.WriteLine(FitCode.ToString());
                     j = 2;
