@@ -658,21 +658,21 @@ namespace Graph
 
         private void menuItem13_Click(object sender, System.EventArgs e)
         {
-            string traceOne = graC.FileName;
-            int lenTrace = traceOne.Length;
+            string name = graC.FileName;
+            int nameLength = name.Length;
 
             // The last four characters are replaced, so "data.vin" is offered as "data.gra"; this
             // needs FileName to be at least four characters long.
-            saveFileDialog2.FileName = traceOne.Substring(0, lenTrace - 4) + ".gra";
+            saveFileDialog2.FileName = name.Substring(0, nameLength - 4) + ".gra";
             saveFileDialog2.Filter = "GRA Files v2.02|*.gra";
             saveFileDialog2.InitialDirectory = "\\My Documents\\Personal\\";
             if (saveFileDialog2.ShowDialog() != System.Windows.Forms.DialogResult.Cancel && saveFileDialog2.FileName != "")
             {
-                traceOne = saveFileDialog2.FileName;
-                lenTrace = traceOne.Length;
+                name = saveFileDialog2.FileName;
+                nameLength = name.Length;
                 // Only a chosen name ending in GRA, in any case, is saved; any other name saves
                 // nothing.
-                if (traceOne.Substring(lenTrace - 3, 3).ToUpper() == "GRA")
+                if (name.Substring(nameLength - 3, 3).ToUpper() == "GRA")
                 {
                     dataC.saveGRA(saveFileDialog2.FileName);
                 }

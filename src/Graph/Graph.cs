@@ -558,11 +558,11 @@ namespace Graph
 				{
 					if (this.Controls[i] is TextBox)
 					{
-						TextBox temp = (TextBox) this.Controls[i];
+						TextBox label = (TextBox) this.Controls[i];
 				
-						int x1 = temp.Location.X;
+						int x1 = label.Location.X;
 
-						int y1 = temp.Location.Y;
+						int y1 = label.Location.Y;
 				
 						// Pixels become the page unit: millimetres at 25.4 mm per inch (at 96 dpi, x=96
 						// gives 25.4), or inches; in pixels they stay as they are.
@@ -571,8 +571,8 @@ namespace Graph
 						float per_y = grfx_unit == Unit.Pixel ? 1 : screen.DpiY / (grfx_unit == Unit.Milimeter ? 25.4f : 1);
 						screen.Dispose();
 
-						Graphics label_grfx = temp.CreateGraphics();
-						SizeF sizef = label_grfx.MeasureString(temp.Text,temp.Font);
+						Graphics label_grfx = label.CreateGraphics();
+						SizeF sizef = label_grfx.MeasureString(label.Text,label.Font);
 						label_grfx.Dispose();
 
 						RectangleF rect = new System.Drawing.RectangleF(x1 / per_x, y1 / per_y, sizef.Width / per_x, sizef.Height / per_y);
@@ -590,10 +590,10 @@ namespace Graph
 
 						grfx.DrawRectangle(grid_pen,rect.X,rect.Y,rect.Width,rect.Height);
 
-						SolidBrush fore = new SolidBrush(temp.ForeColor);
+						SolidBrush fore = new SolidBrush(label.ForeColor);
 						grfx.DrawString(
-							temp.Text,
-							temp.Font,
+							label.Text,
+							label.Font,
 							fore,
 							rect.X,rect.Y
 							);
@@ -874,12 +874,12 @@ namespace Graph
 			// Pressing Enter resizes the label to its text width plus 10 pixels.
 			if (e.KeyChar == '\r')
 			{
-				TextBox temp = (TextBox) sender;
-				Graphics grfx = temp.CreateGraphics();
-				int length = (int) grfx.MeasureString(temp.Text,temp.Font).Width;
+				TextBox label = (TextBox) sender;
+				Graphics grfx = label.CreateGraphics();
+				int length = (int) grfx.MeasureString(label.Text,label.Font).Width;
 				grfx.Dispose();
 				
-				temp.Size = new Size(length + 10,temp.Height);
+				label.Size = new Size(length + 10,label.Height);
 			}
 		}
 
@@ -889,10 +889,10 @@ namespace Graph
 			{
 				if (this.Controls[i] is TextBox)
 				{
-					TextBox temp = (TextBox) this.Controls[i];
-					temp.BackColor = this.BackColor;
-					temp.Font = this.Font;
-					temp.ForeColor = this.ForeColor;
+					TextBox label = (TextBox) this.Controls[i];
+					label.BackColor = this.BackColor;
+					label.Font = this.Font;
+					label.ForeColor = this.ForeColor;
 				}
 			}
 		}

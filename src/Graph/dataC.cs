@@ -95,20 +95,20 @@ namespace Graph
         /// </summary>
         public static void addCells(int j)
         {
-            int ii = dataC.dTable.Rows.Count;
+            int rowCount = dataC.dTable.Rows.Count;
             DataRow row;
 
             for (int i = 0; i < j; i++)
             {
                 row = dataC.dTable.NewRow();
-                row[0] = ii + i + 1;
+                row[0] = rowCount + i + 1;
                 row[1] = "";
                 row[2] = "";
                 row[3] = "";
                 row[4] = "";
                 row[5] = "";
                 row[6] = "";
-                row[7] = ii + i + 1;
+                row[7] = rowCount + i + 1;
                 dataC.dTable.Rows.Add(row);
             }
         }
