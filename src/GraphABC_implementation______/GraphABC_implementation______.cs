@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using GraphABC;
 using GraphABCHelper;
 using PABCSystem;
-using PABCSystem;
 
 namespace GraphABC_implementation______
 {
